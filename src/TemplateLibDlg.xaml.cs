@@ -39,7 +39,7 @@ namespace PrivaTra
             try
             {
                 // If the tick fails to load, the error is shown and the dialog still opens.
-                tick.Source = new BitmapImage(new Uri("pack://application:,,, /resources/tick4.png"));
+                tick.Source = new BitmapImage(new Uri("pack://application:,,,/resources/tick4.png"));
             }
             catch (Exception exc)
             {

@@ -32,6 +32,7 @@ namespace PrivaTra
 			{
 				wnd.bizCard.SelectTextFrame(i);
 				prevColors[i] = wnd.bizCard.CurFrame.Clr;
+				wnd.bizCard.CurFrame.BackupData();
 				wnd.bizCard.CurFrame.SaveState();
 			}
 			// SelectTextFrame moves CurFrame, so the frame current on entry is put back after each

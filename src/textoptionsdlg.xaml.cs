@@ -37,6 +37,7 @@ namespace PrivaTra
                 wnd.bizCard.SelectTextBlock(i);
                 // SaveState lets Window_Closed call RestoreState on every block when the dialog is
                 // cancelled.
+                wnd.bizCard.CurTextBlock.BackupData();
                 wnd.bizCard.CurTextBlock.SaveState();                
                 prevPar[i] = par[i] =  wnd.bizCard.CurTextBlock.bParam;
             }
