@@ -30,6 +30,10 @@ namespace PrivaTra
             // Application.Current.MainWindow already gets this window.
             Application.Current.MainWindow = this;
             InitializeComponent();
+            // The XAML attaches no event to these two panels. Attached here, after each panel's own
+            // handler, they record the layout or background that the click has just chosen.
+            Choose_Layout_Ribbon.PreviewMouseLeftButtonDown += Choose_Layout_Ribbon_PreviewMouseLeftButtonDown;
+            BGTile.MouseLeftButtonDown += BGTile_MouseLeftButtonDown;
             PopulateControls();
             images = new ImagePool();
             images.ReadBGFile(BGTile);
