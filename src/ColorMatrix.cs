@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Media.Imaging;
-using PrivaTra.JBCCore.PropControl;
 using System;
 
 namespace PrivaTra

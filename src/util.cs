@@ -39,6 +39,16 @@ namespace PrivaTra
         public const int CARD_DPI = 300;
         public const float MM_IN_INCH = 25.4f;
 
+        /// <summary>
+        /// The units of PAGEPROP.units, as the print preview shows its lengths.
+        /// </summary>
+        public static class Units
+        {
+            public const int Inches = 0;
+            public const int Cms = 1;
+            public const int Milims = 2;
+        }
+
         public enum HSL {    //Hue Saturation Lightness
             hue,
             sat,

@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 
-using PrivaTra.JBCCore.PropControl;
-using PrivaTra.JBCCore.PropDialog;
-using WPFColorPicker;
 
 namespace PrivaTra.JBCCore
 {

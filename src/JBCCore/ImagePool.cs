@@ -1,4 +1,3 @@
-using JBCBehaviours;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
