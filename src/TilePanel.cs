@@ -80,7 +80,7 @@ namespace PrivaTra
             set
             {
                 int tilesOnPage = Columns * Rows;
-                int lastPage = (tilesOnPage == 0 || InternalChildren.Count == 0) ? 0 : (InternalChildren.Count - 1) / tilesOnPage;
+                int lastPage = (tilesOnPage == 0) ? 0 : (InternalChildren.Count - 1) / tilesOnPage;
                 SetValue(CurrentDisplayPageProperty, Math.Max(0, Math.Min(value, lastPage)));
                 NotifyPropertyChanged("CurrentDisplayPage");
             }
