@@ -206,6 +206,7 @@ namespace PrivaTra.JBCCore
             UnDo = new UnDoRedo();
 
             Bg = new JBCBg(drawSurface, images, this, blank);
+            if (blank) CurBg = 0;
 
             SetTextStartingValues();
             ArrangeText();
@@ -812,8 +813,7 @@ namespace PrivaTra.JBCCore
         private static void CurBgChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
             JBCCard c = (JBCCard)dependencyObject;
-            // Bg must exist before CurBg changes, and the constructor creates it without setting
-            // CurBg.
+            // Bg must exist before CurBg changes, so the constructor sets CurBg only after Bg.
             c.Bg.CurImgIndex = c.CurBg;
         }
 
