@@ -409,14 +409,14 @@ namespace PrivaTra.JBCCore
             // Source must have been set by ImporImage; before that it is null and reading
             // PixelWidth throws.
             CachedBitmap bmp = (CachedBitmap)c.clippedImage.Source;
-            // A trim is a fraction of the pixel width, halved. Example: TrimLeft 0.2 on a 400 px
-            // wide image cuts (int)(0.1 * 400) = 40 px.
+            // A trim is a fraction of half the pixel width (left, right) or height (top, bottom).
+            // Example: TrimLeft 0.2 on a 400 px wide image cuts (int)(0.1 * 400) = 40 px.
             int left = (int)(c.TrimLeft / 2 * bmp.PixelWidth);
             int right = (int)(c.TrimRight / 2 * bmp.PixelWidth);
-            int top = (int)(c.TrimTop / 2 * bmp.PixelWidth);
-            int bottom = (int)(c.TrimBottom / 2 * bmp.PixelWidth);
-            // The trims on opposite sides together must leave a non-negative width and height;
-            // Rect throws on a negative size.
+            int top = (int)(c.TrimTop / 2 * bmp.PixelHeight);
+            int bottom = (int)(c.TrimBottom / 2 * bmp.PixelHeight);
+            // Trims of 0 to 1 each cut at most half a side, so the width and height stay
+            // non-negative; Rect throws on a negative size.
             RectangleGeometry rgm = new RectangleGeometry(new Rect(left, top, bmp.PixelWidth - right - left, bmp.PixelHeight - bottom - top));
             c.clippedImage.Clip = rgm;
         }
