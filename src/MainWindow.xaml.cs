@@ -220,10 +220,13 @@ namespace PrivaTra
             if (bizCard.UnDo.CanUndo)
             {
                 WinForms.DialogResult result = AskSaveChanges();
+                // A save dialog cancelled after Yes keeps the window open, like Cancel.
                 if (result == WinForms.DialogResult.Yes)
                 {
-                    SaveProjectFile();
-                    Application.Current.Shutdown();
+                    if (SaveProjectFile())
+                        Application.Current.Shutdown();
+                    else
+                        e.Cancel = true;
                 }
                 if (result == WinForms.DialogResult.No)
                 {
@@ -284,14 +287,15 @@ namespace PrivaTra
 
         private void NewTemplate_Click(object sender, RoutedEventArgs e)
         {
-            // Yes saves and then continues, No continues without saving, and Cancel leaves the
-            // card untouched.
+            // Yes saves and then continues, No continues without saving, and Cancel, or a
+            // cancelled save, leaves the card untouched.
             if (bizCard.UnDo.CanUndo)
             {
                 WinForms.DialogResult result = AskSaveChanges();
                 if (result == WinForms.DialogResult.Yes)
                 {
-                    SaveProjectFile();
+                    if (!SaveProjectFile())
+                        return;
                 }
                 if (result == WinForms.DialogResult.Cancel)
                 {
@@ -319,7 +323,8 @@ namespace PrivaTra
                 WinForms.DialogResult result = AskSaveChanges();
                 if (result == WinForms.DialogResult.Yes)
                 {
-                    SaveProjectFile();
+                    if (!SaveProjectFile())
+                        return;
                 }
                 if (result == WinForms.DialogResult.Cancel)
                 {
@@ -334,7 +339,10 @@ namespace PrivaTra
             this.DataContext = bizCard;
         }
 
-        public void SaveProjectFile()
+        /// <summary>
+        /// Returns false when the save dialog is cancelled, so callers can stop.
+        /// </summary>
+        public bool SaveProjectFile()
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.FileName = "BCProject";
@@ -344,7 +352,9 @@ namespace PrivaTra
             {
                 string fileName = dialog.FileName;
                 bizCard.Save(fileName);
+                return true;
             }
+            return false;
         }
 
         private void SaveTemplate_Click(object sender, RoutedEventArgs e)
@@ -693,7 +703,8 @@ namespace PrivaTra
                 WinForms.DialogResult result = AskSaveChanges();
                 if (result == WinForms.DialogResult.Yes)
                 {
-                    SaveProjectFile();
+                    if (!SaveProjectFile())
+                        return;
                 }
                 if (result == WinForms.DialogResult.Cancel)
                 {
