@@ -87,6 +87,9 @@ namespace PrivaTra
             {
                 System.Windows.Forms.MessageBox.Show("Error:" + (object)exc);
             }
+            // A file that fails stops the loading; only the n previews read before it are kept.
+            Array.Resize(ref tmplImgs, n);
+            Array.Resize(ref fNames, n);
         }
 
         private void PlaceTemplatePics()
