@@ -336,33 +336,34 @@ namespace PrivaTra
 
 			bmpCopied.Render (wnd.BCCanvas);
 
+			// A cleared box has no value and counts as 0.
 			switch (pageprop.units )
 			{
 				case util.Units.Inches:
-					double lmarg = LeftMargin_UpDown.Value.Value ;
-					double tmarg =TopMargin_UpDown.Value.Value ;
+					double lmarg = LeftMargin_UpDown.Value.GetValueOrDefault() ;
+					double tmarg =TopMargin_UpDown.Value.GetValueOrDefault() ;
 					// Converts to 1/96 inch for WPF layout, so 3.5 in gives 336 and 9 cm gives
 					// about 340.
-					w = CardWidth_UpDown.Value.Value * 96.0;
-					h = CardHeight_UpDown.Value.Value * 96.0;
-					double hp = HorizontalPitch_UpDown.Value.Value ;
-					double vp = VerticalPitch_UpDown.Value.Value;
+					w = CardWidth_UpDown.Value.GetValueOrDefault() * 96.0;
+					h = CardHeight_UpDown.Value.GetValueOrDefault() * 96.0;
+					double hp = HorizontalPitch_UpDown.Value.GetValueOrDefault() ;
+					double vp = VerticalPitch_UpDown.Value.GetValueOrDefault();
 					break;
 				case util.Units.Cms:
-					double lmarg1 = LeftMargin_UpDown.Value.Value * 96.0 / 2.54f;
-					double tmarg1 = TopMargin_UpDown.Value.Value  * 96.0 / 2.54f;
-					w = CardWidth_UpDown.Value.Value * 96.0 / 2.54f;
-					h = CardHeight_UpDown.Value.Value * 96.0 / 2.54f ;
-					double hp1 = HorizontalPitch_UpDown.Value.Value  * 96.0 / 2.54f;
-					double vp1 = VerticalPitch_UpDown.Value.Value *96.0 /2.54f;
+					double lmarg1 = LeftMargin_UpDown.Value.GetValueOrDefault() * 96.0 / 2.54f;
+					double tmarg1 = TopMargin_UpDown.Value.GetValueOrDefault()  * 96.0 / 2.54f;
+					w = CardWidth_UpDown.Value.GetValueOrDefault() * 96.0 / 2.54f;
+					h = CardHeight_UpDown.Value.GetValueOrDefault() * 96.0 / 2.54f ;
+					double hp1 = HorizontalPitch_UpDown.Value.GetValueOrDefault()  * 96.0 / 2.54f;
+					double vp1 = VerticalPitch_UpDown.Value.GetValueOrDefault() *96.0 /2.54f;
 					break;
 				case util.Units.Milims:
-					double lmarg2 =LeftMargin_UpDown.Value.Value * 96.0 / 25.4f ;
-					double tmarg2 =TopMargin_UpDown.Value.Value * 96.0 / 25.4f;
-					w = CardWidth_UpDown.Value.Value * 96.0 / 25.4f;
-					h = CardHeight_UpDown.Value.Value  * 96.0 / 25.4f;
-					double hp2 = HorizontalPitch_UpDown.Value.Value * 96.0 /25.4f ;
-					double vp2 = VerticalPitch_UpDown.Value.Value * 96.0/25.4f;
+					double lmarg2 =LeftMargin_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f ;
+					double tmarg2 =TopMargin_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f;
+					w = CardWidth_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f;
+					h = CardHeight_UpDown.Value.GetValueOrDefault()  * 96.0 / 25.4f;
+					double hp2 = HorizontalPitch_UpDown.Value.GetValueOrDefault() * 96.0 /25.4f ;
+					double vp2 = VerticalPitch_UpDown.Value.GetValueOrDefault() * 96.0/25.4f;
 					break;
 			}
 			
