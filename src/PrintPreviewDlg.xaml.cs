@@ -151,8 +151,9 @@ namespace PrivaTra
 
 			foreach (PageMediaSize pms in pc.PageMediaSizeCapability)
 			{
-				// The label shows height before width, each rounded, in 1/96 inch.
-				sizes.Add (pms.PageMediaSizeName.ToString() + " " +  Math.Round (pms.Height.Value)  + " x " + Math.Round (pms.Width.Value)  );
+				// The label shows height before width, each rounded, in 1/96 inch; a size the
+				// printer gives no dimensions for shows 0 x 0.
+				sizes.Add (pms.PageMediaSizeName.ToString() + " " +  Math.Round (pms.Height.GetValueOrDefault())  + " x " + Math.Round (pms.Width.GetValueOrDefault())  );
 				paperFormats.Add ( pms.PageMediaSizeName.ToString () );
 			}
 			// finally populate sizes in and selection of size format
@@ -207,8 +208,8 @@ namespace PrivaTra
 			// Index i must point to the same entry in paperFormats and in the capability list.
 			// This holds only while the printer lists its sizes in the same order as in
 			// GetPaperSizes.
-			paperH = pc.PageMediaSizeCapability[i].Height.Value ;
-			paperW = pc.PageMediaSizeCapability[i].Width.Value;
+			paperH = pc.PageMediaSizeCapability[i].Height.GetValueOrDefault() ;
+			paperW = pc.PageMediaSizeCapability[i].Width.GetValueOrDefault();
 			FillUpDownBoxes ();
 			PopulatePagePreview();
 		}
