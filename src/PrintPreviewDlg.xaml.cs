@@ -126,6 +126,8 @@ namespace PrivaTra
 				pNamesList.Add (s);
 			}
 			Predefined_ComboBox.ItemsSource = pNamesList;
+			// The list is the same object on every fill, so the box must be told to read it again.
+			Predefined_ComboBox.Items.Refresh();
 		} // end FillPredefinedList
 		
 		private void DrawBlankPageRect ()
