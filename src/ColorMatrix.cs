@@ -44,7 +44,12 @@ namespace PrivaTra
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
             g.DrawImage(_currentBitmap, new Rectangle(0, 0, _currentBitmap.Width, _currentBitmap.Height),
                 0, 0, _currentBitmap.Width, _currentBitmap.Height, GraphicsUnit.Pixel, atributes);
+            g.Dispose();
+            atributes.Dispose();
+            // The copy replaces the current bitmap; both the old one and the drawn one are released.
+            _currentBitmap.Dispose();
             _currentBitmap = (Bitmap) newBitmap.Clone();
+            newBitmap.Dispose();
         }
 
         internal Bitmap BitmapImage2Bitmap(BitmapImage bitmapImage)
@@ -56,9 +61,8 @@ namespace PrivaTra
                 enc.Save(outStream);
                 // GDI+ needs the source stream to stay open for a bitmap's lifetime. Copying into
                 // a new Bitmap lets the using block close the stream.
-                Bitmap bitmap = new System.Drawing.Bitmap(outStream);
-
-                return new Bitmap(bitmap);
+                using (Bitmap bitmap = new System.Drawing.Bitmap(outStream))
+                    return new Bitmap(bitmap);
             }
         }
 
