@@ -54,6 +54,7 @@ namespace PrivaTra
             Style_ComboBox.Text = wnd.bizCard.CurTextBlock.FntStyle.ToString();
             Sz_ComboBox.Text = wnd.bizCard.CurTextBlock.FntSz.ToString();
             Color_ColorPicker.SelectedColor = wnd.bizCard.CurTextBlock.Clr;
+            Angle_Slider.Value = wnd.bizCard.CurTextBlock.Angle;
             load = false;
         }
 
