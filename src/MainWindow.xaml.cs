@@ -137,14 +137,15 @@ namespace PrivaTra
                 try
                 {
                     // OpenFile throws when the file cannot be opened, and that lands in the catch
-                    // below.
-                    if (dialog.OpenFile() != null)
-                    {
-                        // ImportBG must run first, because the undo entry reads the new and
-                        // previous selection from BGTile.
-                        images.ImportBG(dialog.FileName, dialog.SafeFileName, BGTile, bizCard);
-                        bizCard.UnDo.InsertInUnDoRedoForChangeBackground(BGTile.SelectedElement, BGTile.PrevSelectedElement, bizCard);
-                    }
+                    // below. The stream is closed at the end of the using block.
+                    using (System.IO.Stream file = dialog.OpenFile())
+                        if (file != null)
+                        {
+                            // ImportBG must run first, because the undo entry reads the new and
+                            // previous selection from BGTile.
+                            images.ImportBG(dialog.FileName, dialog.SafeFileName, BGTile, bizCard);
+                            bizCard.UnDo.InsertInUnDoRedoForChangeBackground(BGTile.SelectedElement, BGTile.PrevSelectedElement, bizCard);
+                        }
                 }
                 catch (Exception ex)
                 {
@@ -162,10 +163,11 @@ namespace PrivaTra
             {
                 try
                 {
-                    if (dialog.OpenFile() != null)
-                    {
-                        bizCard.AddPhoto(dialog.FileName, dialog.SafeFileName);
-                    }
+                    using (System.IO.Stream file = dialog.OpenFile())
+                        if (file != null)
+                        {
+                            bizCard.AddPhoto(dialog.FileName, dialog.SafeFileName);
+                        }
                 }
                 catch (Exception ex)
                 {
@@ -188,10 +190,11 @@ namespace PrivaTra
             {
                 try
                 {
-                    if (dialog.OpenFile() != null)
-                    {
-                        bizCard.AddLogo(dialog.FileName, dialog.SafeFileName);
-                    }
+                    using (System.IO.Stream file = dialog.OpenFile())
+                        if (file != null)
+                        {
+                            bizCard.AddLogo(dialog.FileName, dialog.SafeFileName);
+                        }
                 }
                 catch (Exception ex)
                 {
