@@ -251,7 +251,7 @@ namespace PrivaTra
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.FileName = "Image";
-            dialog.DefaultExt = "(.jpeg)";
+            dialog.DefaultExt = ".jpeg";
             dialog.Filter = "JPEG Image (.jpeg)|*.jpeg|Bitmap Image (.bmp)|*.bmp|Gif Image (.gif)|*.gif|Png Image (.png)|*.png|Tiff Image (.tiff)|*.tiff";
             if (dialog.ShowDialog() == true)
             {
@@ -349,7 +349,7 @@ namespace PrivaTra
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.FileName = "BCProject";
-            dialog.DefaultExt = "(.jbc)";
+            dialog.DefaultExt = ".jbc";
             dialog.Filter = "JBC Project (.jbc)|*.jbc";
             if (dialog.ShowDialog() == true)
             {
@@ -366,7 +366,7 @@ namespace PrivaTra
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.InitialDirectory = templateDir;
             dialog.FileName = "Template1";
-            dialog.DefaultExt = "(.jbt)";
+            dialog.DefaultExt = ".jbt";
             dialog.Filter = "JBC Template (.jbt)|*.jbt";
             if (dialog.ShowDialog() == true)
             {
@@ -722,7 +722,7 @@ namespace PrivaTra
         private void OpenProjectCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.DefaultExt = "(.jbc)";
+            dialog.DefaultExt = ".jbc";
             dialog.Filter = "JBC Project (.jbc)|*.jbc";
             if (dialog.ShowDialog() == true)
             {

@@ -432,7 +432,7 @@ namespace PrivaTra
 			Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog ();
 			sfd.InitialDirectory = dirpath;
 			sfd.FileName = "";
-			sfd.DefaultExt = "(.ptm)";
+			sfd.DefaultExt = ".ptm";
 			sfd.Filter = "Print Template (.ptm)|*.ptm";
 			if ( sfd.ShowDialog() == true )
 			{
