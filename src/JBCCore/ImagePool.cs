@@ -84,11 +84,10 @@ namespace PrivaTra.JBCCore
             byte[] bgFile;
             string str = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Juicy Business Cards 2.0\\";
             DirectoryInfo dirBg = new DirectoryInfo(str + "custombg\\");
-            FileInfo[] files = dirBg.GetFiles();
             
-            using (BinaryReader br = new BinaryReader(File.Open(str + "fl2.tmp", FileMode.Open)))
+            try
             {
-                try
+                using (BinaryReader br = new BinaryReader(File.Open(str + "fl2.tmp", FileMode.Open)))
                 {
                     // Tiles are added only after both sources load, so a failure partway leaves
                     // the panel without tiles.
@@ -130,6 +129,7 @@ namespace PrivaTra.JBCCore
                    
                     // i continues from the packed count, so bgImages[i] is the entry just added;
                     // this holds only while bgImages starts empty.
+                    FileInfo[] files = dirBg.GetFiles();
                     foreach (FileInfo fl in files)
                     {
                         bgImages.Add(new BgImage());
@@ -172,16 +172,16 @@ namespace PrivaTra.JBCCore
                         bgTile.Children.Add(bgImages[j].bigImage);
                     }
                 }
+            }
 
-                catch (IOException)
-                {
-                    System.Windows.Forms.MessageBox.Show("Error: Unable to load program files.Please, try installing the software into deafult directory or launch it with administrator rights");
-                }
+            catch (IOException)
+            {
+                System.Windows.Forms.MessageBox.Show("Error: Unable to load program files.Please, try installing the software into deafult directory or launch it with administrator rights");
+            }
 
-                catch (Exception ex)
-                {
-                    System.Windows.Forms.MessageBox.Show("Error" + ex);
-                }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Error" + ex);
             }
         }
 

@@ -16,7 +16,8 @@ namespace PrivaTra.JBCCore
     class JBCBg : JBCObj, INotifyPropertyChanged
     {
         /// <summary>
-        /// CurImgIndex 0 is the blank background; k shows images.bgImages[k - 1].
+        /// CurImgIndex 0 is the blank background; k shows images.bgImages[k - 1], or the blank
+        /// background when the pool holds no such picture (its packed file did not load).
         /// </summary>
         public static readonly DependencyProperty CurImgIndexProperty = DependencyProperty.Register("CurImgIndex", typeof(int), typeof(JBCBg), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsRender, PictureChangedCallback));
         public static readonly DependencyProperty HueProperty = DependencyProperty.Register("Hue", typeof(double), typeof(JBCBg), new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsRender, PictureChangedCallback));
@@ -160,7 +161,7 @@ namespace PrivaTra.JBCCore
         /// </summary>
         private void AdaptPicture()
         {
-            if (CurImgIndex == 0)
+            if (CurImgIndex == 0 || CurImgIndex > images.bgImages.Count)
             {
                 picture.Source = null;
                 return;
