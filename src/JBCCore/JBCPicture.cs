@@ -501,8 +501,8 @@ namespace PrivaTra.JBCCore
         }
 
         /// <summary>
-        /// Copies the pixels into a new bitmap tagged 96 DPI, so WPF sizes it at one unit per pixel
-        /// whatever DPI the file declares.
+        /// Copies the pixels, and the palette of an indexed image, into a new bitmap tagged 96 DPI,
+        /// so WPF sizes it at one unit per pixel whatever DPI the file declares.
         /// </summary>
         public static BitmapSource ConvertBitmapTo96DPI(BitmapImage bitmapImage)
         {
@@ -514,7 +514,7 @@ namespace PrivaTra.JBCCore
             int stride = (width * bitmapImage.Format.BitsPerPixel + 7) / 8;
             byte[] pixelData = new byte[stride * height];
             bitmapImage.CopyPixels(pixelData, stride, 0);
-            return BitmapSource.Create(width, height, dpi, dpi, bitmapImage.Format, null, pixelData, stride);
+            return BitmapSource.Create(width, height, dpi, dpi, bitmapImage.Format, bitmapImage.Palette, pixelData, stride);
         }
     }
 }
