@@ -147,9 +147,10 @@ namespace PrivaTra.JBCCore
             x = textBlock.TextPosX - padding;
             y = textBlock.TextPosY - padding;
 
-            p.Y = 0.5;
+            p.X = p.Y = 0.5;
 
-            // p.X stays 0, so the frame rotates about the middle of its left edge, not its centre.
+            // The padding is the same on every side, so the frame's centre is the text's centre,
+            // about which the text rotates.
             textFrame.RenderTransformOrigin = p;
             textFrame.RenderTransform = transform;
 
