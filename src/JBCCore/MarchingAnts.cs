@@ -108,12 +108,12 @@ namespace PrivaTra.JBCCore
             Panel.SetZIndex(textFrame, 4);
             var animate = new DoubleAnimation();
             animate.From = 0;
-            animate.To = 4;
+            animate.To = 6;
             animate.Duration = TimeSpan.FromSeconds(1);
             animate.AutoReverse = false;
             animate.RepeatBehavior = RepeatBehavior.Forever;
-            // Moving the dash offset makes the dashes crawl along the outline; it restarts from 0
-            // every second, forever.
+            // Moving the dash offset makes the dashes crawl along the outline. Each second it moves
+            // one whole dash period (2 + 4), so the restart from 0 does not show.
             textFrame.BeginAnimation(Rectangle.StrokeDashOffsetProperty, animate);
             // Runs last because it needs both textFrame and textBlock set.
             AdaptFrame();
