@@ -246,7 +246,7 @@ namespace PrivaTra {
     {
       int txCount = 5;
       int i;
-      using (BinaryReader br = new BinaryReader(File.Open(fName, FileMode.Open)))
+      using (BinaryReader br = new BinaryReader(File.Open(fName, FileMode.Open, FileAccess.Read)))
       {
         try {
           vn = br.ReadInt32();

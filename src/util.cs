@@ -288,7 +288,7 @@ namespace PrivaTra
                 // File.Open is outside the try, so a missing or locked file throws to the caller.
                 // A read error part way through keeps the fields already read and leaves the rest
                 // at their earlier values.
-                using (BinaryReader reader = new BinaryReader(File.Open(fName, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.Open(fName, FileMode.Open, FileAccess.Read)))
                 {
                     try
                     {

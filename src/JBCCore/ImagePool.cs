@@ -87,7 +87,7 @@ namespace PrivaTra.JBCCore
             
             try
             {
-                using (BinaryReader br = new BinaryReader(File.Open(str + "fl2.tmp", FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(File.Open(str + "fl2.tmp", FileMode.Open, FileAccess.Read)))
                 {
                     // Tiles are added only after both sources load, so a failure partway leaves
                     // the panel without tiles.

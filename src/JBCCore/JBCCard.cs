@@ -497,7 +497,7 @@ namespace PrivaTra.JBCCore
             bool thereIsSomething;
             // File.Open sits outside the try, so a missing or locked file throws to the caller
             // instead of showing the message box.
-            using (BinaryReader reader = new BinaryReader(File.Open(fName, FileMode.Open)))
+            using (BinaryReader reader = new BinaryReader(File.Open(fName, FileMode.Open, FileAccess.Read)))
             {
                 try
                 {
