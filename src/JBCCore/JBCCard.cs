@@ -354,12 +354,14 @@ namespace PrivaTra.JBCCore
                 {
                     UnDo.InsertInUnDoRedoForChangeCurTextBlock(text[2], CurTextBlock, frame[2], CurFrame, this);
                     CurTextBlock = text[2];
+                    CurFrame = frame[2];
                 }
             }
             if (((CurTextLayout == 7) && (CurTextBlock.Id > 3)))
             {
                 UnDo.InsertInUnDoRedoForChangeCurTextBlock(text[3], CurTextBlock, frame[3], CurFrame, this);
                 CurTextBlock = text[3];
+                CurFrame = frame[3];
             }
             drawSurface.InvalidateVisual();
         }
