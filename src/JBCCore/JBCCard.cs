@@ -449,6 +449,12 @@ namespace PrivaTra.JBCCore
             // swap back to it.
             bPhoto = Photo;
             Photo = new JBCPicture(drawSurface, src, fName, @"customphotos\", this);
+            // A picture that failed to import leaves the card and the history as they were.
+            if (!Photo.Exists)
+            {
+                Photo = bPhoto;
+                return;
+            }
             if (bPhoto != null)
             {
                 bPhoto.Exists = false;
@@ -472,6 +478,12 @@ namespace PrivaTra.JBCCore
         {
             bLogo = Logo;
             Logo = new JBCPicture(drawSurface, src, fName, @"customlogos\", this);
+            // A picture that failed to import leaves the card and the history as they were.
+            if (!Logo.Exists)
+            {
+                Logo = bLogo;
+                return;
+            }
             if (bLogo != null)
             {
                 bLogo.Exists = false;

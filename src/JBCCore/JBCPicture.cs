@@ -262,8 +262,9 @@ namespace PrivaTra.JBCCore
             ImporImage(src, fName, folder);
             this.clippedImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(image_MouseLeftButtonUp);
             this.clippedImage.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(image_MouseLeftButtonDown);
-            // Set last so the image joins the canvas with its Source and Clip already in place.
-            this.Exists = true;
+            // Set last so the image joins the canvas with its Source and Clip already in place. An
+            // import that failed gave the image no Source, and the picture does not exist.
+            this.Exists = clippedImage.Source != null;
         }
 
         /// <summary>
