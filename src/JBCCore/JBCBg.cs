@@ -271,7 +271,9 @@ namespace PrivaTra.JBCCore
             }
             catch (Exception ex)
             {
+                // Passed on, so the card stops reading a stream that is no longer aligned.
                 System.Windows.Forms.MessageBox.Show("Error: " + ex);
+                throw;
             }
         }
     }

@@ -559,8 +559,10 @@ namespace PrivaTra.JBCCore
             catch (Exception ex)
             {
                 // On a read error, values read before it stay applied and the reader is left
-                // mid-record. The error goes to a message box and is not passed to the caller.
+                // mid-record. The error goes to a message box and on to the caller, which stops
+                // reading.
                 System.Windows.Forms.MessageBox.Show("Error: " + ex);
+                throw;
             }
 
         }

@@ -424,7 +424,7 @@ namespace PrivaTra.JBCCore
 
         /// <summary>
         /// Reads the fields in exactly the order Save writes them. On a read error the values read
-        /// so far stay set.
+        /// so far stay set, and the error goes on to the caller.
         /// </summary>
         public void Load(System.IO.BinaryReader reader)
         {
@@ -448,6 +448,7 @@ namespace PrivaTra.JBCCore
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show("Error: " + e);
+                throw;
             }
         }
 

@@ -357,9 +357,10 @@ namespace PrivaTra.JBCCore
             }
             catch (Exception exc)
             {
-                // The error is only shown; fields read before the failure keep their new values
-                // and the caller carries on.
+                // The error is shown and passed on, so the caller stops reading; fields read before
+                // the failure keep their new values.
                 System.Windows.Forms.MessageBox.Show("Error: " + exc);
+                throw;
             }
         }
 
@@ -386,7 +387,9 @@ namespace PrivaTra.JBCCore
             }
             catch (Exception exc)
             {
+                // Passed on, so the caller writes no further records after a partial one.
                 System.Windows.Forms.MessageBox.Show("Error: " + exc);
+                throw;
             }
         }
     }
