@@ -59,13 +59,14 @@ namespace PrivaTra
             int nFiles = 0;
             string FileDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Juicy Business Cards 2.0\\tmpl\\";
             DirectoryInfo dir = new DirectoryInfo(FileDirectory);
-            nFiles = dir.GetFiles("*.jbp").Length;
-
-            tmplImgs = new Image[nFiles];
-            fNames = new string[nFiles];
 
             try
             {
+                nFiles = dir.GetFiles("*.jbp").Length;
+
+                tmplImgs = new Image[nFiles];
+                fNames = new string[nFiles];
+
                 foreach(FileInfo fi in dir.GetFiles("*.jbp"))
                 {
                     MemoryStream img = Img2MemStream(fi.FullName);
@@ -87,7 +88,8 @@ namespace PrivaTra
             {
                 System.Windows.Forms.MessageBox.Show("Error:" + (object)exc);
             }
-            // A file that fails stops the loading; only the n previews read before it are kept.
+            // A file that fails stops the loading; only the n previews read before it are kept. A
+            // missing folder leaves the arrays null, and Resize makes them empty.
             Array.Resize(ref tmplImgs, n);
             Array.Resize(ref fNames, n);
         }
