@@ -127,9 +127,9 @@ namespace PrivaTra.JBCCore
                     }
 
                    
+                    FileInfo[] files = dirBg.GetFiles();
                     // i continues from the packed count, so bgImages[i] is the entry just added;
                     // this holds only while bgImages starts empty.
-                    FileInfo[] files = dirBg.GetFiles();
                     foreach (FileInfo fl in files)
                     {
                         bgImages.Add(new BgImage());
