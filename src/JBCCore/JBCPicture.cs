@@ -259,7 +259,7 @@ namespace PrivaTra.JBCCore
             this.drawSurface = drawSurface;
             this.folder = folder;
             this.clippedImage = new Image();
-            ImporImage(src, fName, folder);
+            ImportImage(src, fName, folder);
             this.clippedImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(image_MouseLeftButtonUp);
             this.clippedImage.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(image_MouseLeftButtonDown);
             // Set last so the image joins the canvas with its Source and Clip already in place. An
@@ -293,7 +293,7 @@ namespace PrivaTra.JBCCore
         /// Copies src into the data folder under a free name and shows it; the card then refers to
         /// the copy through Path.
         /// </summary>
-        public void ImporImage(String src, String fName, String folder)
+        public void ImportImage(String src, String fName, String folder)
         {
             int i = -1;
             // folder is appended as is and the file name follows with no separator, so folder must
@@ -338,7 +338,7 @@ namespace PrivaTra.JBCCore
         /// Loads an image already in the data folder from its full path, without copying; used by
         /// Load.
         /// </summary>
-        public void ImporImage(String src)
+        public void ImportImage(String src)
         {
             try
             {
@@ -407,7 +407,7 @@ namespace PrivaTra.JBCCore
         private static void TrimChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
             JBCPicture c = (JBCPicture)dependencyObject;
-            // Source must have been set by ImporImage; before that it is null and reading
+            // Source must have been set by ImportImage; before that it is null and reading
             // PixelWidth throws.
             CachedBitmap bmp = (CachedBitmap)c.clippedImage.Source;
             // A trim is a fraction of half the pixel width (left, right) or height (top, bottom).
@@ -439,7 +439,7 @@ namespace PrivaTra.JBCCore
                 double Y = reader.ReadDouble();
                 Pos = new Point(X, Y);
                 // Must come before the trims, since TrimChangedCallback reads the image's Source.
-                ImporImage(Path);
+                ImportImage(Path);
                 TrimLeft = reader.ReadDouble();
                 TrimTop = reader.ReadDouble();
                 TrimBottom = reader.ReadDouble();
