@@ -14,13 +14,13 @@ namespace PrivaTra.JBCCore
     {
         /// <summary>
         /// Font name, size, style and text change the text's measured size, so they use
-        /// PropertyChangedCallback2, which also remeasures and rearranges the card; the others only
+        /// FontOrTextChangedCallback, which also remeasures and rearranges the card; the others only
         /// restyle or move the block.
         /// </summary>
-        public static readonly DependencyProperty FntNameProperty = DependencyProperty.Register("FntName", typeof(string), typeof(JBCTextBlock), new FrameworkPropertyMetadata("Arial", FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback2));
-        public static readonly DependencyProperty FntSzProperty = DependencyProperty.Register("FntSz", typeof(int), typeof(JBCTextBlock), new FrameworkPropertyMetadata(32, FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback2));
-        public static readonly DependencyProperty FntStyleProperty = DependencyProperty.Register("FntStyle", typeof(JBCCard.TextStyle), typeof(JBCTextBlock), new FrameworkPropertyMetadata(JBCCard.TextStyle.Regular, FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback2));
-        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(JBCTextBlock), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback2));
+        public static readonly DependencyProperty FntNameProperty = DependencyProperty.Register("FntName", typeof(string), typeof(JBCTextBlock), new FrameworkPropertyMetadata("Arial", FrameworkPropertyMetadataOptions.AffectsRender, FontOrTextChangedCallback));
+        public static readonly DependencyProperty FntSzProperty = DependencyProperty.Register("FntSz", typeof(int), typeof(JBCTextBlock), new FrameworkPropertyMetadata(32, FrameworkPropertyMetadataOptions.AffectsRender, FontOrTextChangedCallback));
+        public static readonly DependencyProperty FntStyleProperty = DependencyProperty.Register("FntStyle", typeof(JBCCard.TextStyle), typeof(JBCTextBlock), new FrameworkPropertyMetadata(JBCCard.TextStyle.Regular, FrameworkPropertyMetadataOptions.AffectsRender, FontOrTextChangedCallback));
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(JBCTextBlock), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender, FontOrTextChangedCallback));
         public static readonly DependencyProperty TextPosXProperty = DependencyProperty.Register("TextPosX", typeof(double), typeof(JBCTextBlock), new FrameworkPropertyMetadata(50.0, FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback));
         public static readonly DependencyProperty TextPosYProperty = DependencyProperty.Register("TextPosY", typeof(double), typeof(JBCTextBlock), new FrameworkPropertyMetadata(50.0, FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback));
         public static readonly DependencyProperty TextAlignmentProperty = DependencyProperty.Register("TextAlignment", typeof(TextAlignment), typeof(JBCTextBlock), new FrameworkPropertyMetadata(TextAlignment.Center, FrameworkPropertyMetadataOptions.AffectsRender, PropertyChangedCallback));
@@ -244,7 +244,7 @@ namespace PrivaTra.JBCCore
             r.textBlock.RenderTransform = rt;
         }
 
-        private static void PropertyChangedCallback2(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
+        private static void FontOrTextChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
             JBCTextBlock r = (JBCTextBlock)dependencyObject;
             // FntSz is scaled by 72/96 before it becomes FontSize, so the default 32 renders at 24
