@@ -219,29 +219,29 @@ namespace PrivaTra
         private void AnimateTo(UIElement child, double r, double x, double y, double sX, double sY, double duration)
         {
             var trGroup = (TransformGroup)child.RenderTransform;
-            var ScaleTransform = (ScaleTransform)trGroup.Children[0];
-            var TranslateTransform = (TranslateTransform)trGroup.Children[1];
+            var scale = (ScaleTransform)trGroup.Children[0];
+            var translate = (TranslateTransform)trGroup.Children[1];
 
             // A duration of zero means the values jump straight to the target.
             if (duration == 0)
             {
                 // A running animation overrides the local value, so it is removed first. Otherwise
                 // the new X, Y and scale would not show.
-                TranslateTransform.BeginAnimation(TranslateTransform.XProperty, null);
-                TranslateTransform.BeginAnimation(TranslateTransform.YProperty, null);
-                ScaleTransform.BeginAnimation(ScaleTransform.ScaleXProperty, null);
-                ScaleTransform.BeginAnimation(ScaleTransform.ScaleYProperty, null);
-                TranslateTransform.X = x;
-                TranslateTransform.Y = y;
-                ScaleTransform.ScaleX = sX;
-                ScaleTransform.ScaleY = sY;
+                translate.BeginAnimation(TranslateTransform.XProperty, null);
+                translate.BeginAnimation(TranslateTransform.YProperty, null);
+                scale.BeginAnimation(ScaleTransform.ScaleXProperty, null);
+                scale.BeginAnimation(ScaleTransform.ScaleYProperty, null);
+                translate.X = x;
+                translate.Y = y;
+                scale.ScaleX = sX;
+                scale.ScaleY = sY;
             }
             else
             {
-                TranslateTransform.BeginAnimation(TranslateTransform.XProperty, MakeAnimation(x, duration));
-                TranslateTransform.BeginAnimation(TranslateTransform.YProperty, MakeAnimation(y, duration));
-                ScaleTransform.BeginAnimation(ScaleTransform.ScaleXProperty, MakeAnimation(sX, duration));
-                ScaleTransform.BeginAnimation(ScaleTransform.ScaleYProperty, MakeAnimation(sY, duration));
+                translate.BeginAnimation(TranslateTransform.XProperty, MakeAnimation(x, duration));
+                translate.BeginAnimation(TranslateTransform.YProperty, MakeAnimation(y, duration));
+                scale.BeginAnimation(ScaleTransform.ScaleXProperty, MakeAnimation(sX, duration));
+                scale.BeginAnimation(ScaleTransform.ScaleYProperty, MakeAnimation(sY, duration));
             }
         }
 
