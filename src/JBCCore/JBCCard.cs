@@ -235,8 +235,8 @@ namespace PrivaTra.JBCCore
             text[3].Text = info.addr1 + "\n" + info.addr2 + "\n" + info.city + "\n" + info.zip;
             text[4].Text = info.phone1 + "\n" + info.phone2;
 
-            text[0].TextAlignment = text[1].TextAlignment = text[3].TextAlignment = text[0].TextAlignment = text[1].TextAlignment = text[3].TextAlignment = System.Windows.TextAlignment.Left;
-            text[2].TextAlignment = text[4].TextAlignment = text[2].TextAlignment = text[4].TextAlignment = System.Windows.TextAlignment.Right;
+            text[0].TextAlignment = text[1].TextAlignment = text[3].TextAlignment = System.Windows.TextAlignment.Left;
+            text[2].TextAlignment = text[4].TextAlignment = System.Windows.TextAlignment.Right;
         }
 
         /// <summary>

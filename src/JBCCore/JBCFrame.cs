@@ -469,7 +469,6 @@ namespace PrivaTra.JBCCore
             this.bOpacity = this.Opacity;
 
             this.bClr = this.Clr;
-            this.bId = this.Id;
         }
 
         /// <summary>
@@ -485,7 +484,6 @@ namespace PrivaTra.JBCCore
             this.Opacity = this.bOpacity;
 
             this.Clr = this.bClr;
-            this.Id = this.bId;
         }
 
         #endregion
