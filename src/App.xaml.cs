@@ -27,7 +27,7 @@ namespace PrivaTra
 
 			bool? result = dlg.ShowDialog();
 
-			if (result == true && result != null)
+			if (result == true)
 			{
 				// Hand over the chosen design to the main window.
 				mainWin.info = dlg.info;

@@ -50,7 +50,7 @@ namespace PrivaTra {
     private void Window_Closed(object sender, EventArgs e)
     {
       // Only a false result restores the backup. A null result keeps the live edits.
-      if (DialogResult != null && DialogResult == false)
+      if (DialogResult == false)
         wnd.bizCard.Bg.RestoreData();
     }
   }

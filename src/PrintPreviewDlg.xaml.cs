@@ -43,8 +43,8 @@ namespace PrivaTra
 			// gives about 0.082.
 			scw = cw / ((paperW / 96.0) * 300.0);
 			sch = ch / ((paperH / 96.0) * 300.0);
-			left =(double) ( pageprop.lmarg * scw );
-			top = (double) (pageprop.tmarg * sch);
+			left = pageprop.lmarg * scw;
+			top = pageprop.tmarg * sch;
 			CountRowsAndColumnsNumber();
 
 			for ( int i=0; i!=nRow; i++)
@@ -53,8 +53,8 @@ namespace PrivaTra
 				{
 					// Stops after 99 images; page holds 100.
 					if ( c == 99) break;
-					page[c].Width  = (double) (pageprop.cardw * scw);
-					page[c].Height = (double) (pageprop.cardh * sch);
+					page[c].Width  = pageprop.cardw * scw;
+					page[c].Height = pageprop.cardh * sch;
 					page[c].Stretch = Stretch.Fill;
 					Canvas.SetLeft (page[c],left);
 					Canvas.SetTop (page[c], top);
@@ -171,12 +171,12 @@ namespace PrivaTra
 		/// </summary>
 		private void ChangeUnits ( float unitval )
 		{
-			CardHeight_UpDown.Value = Math.Round ( (double) (pageprop.cardh / 300.0f * unitval) , 2);
-			CardWidth_UpDown.Value  = Math.Round ( (double) (pageprop.cardw / 300.0f * unitval) , 2);
-			VerticalPitch_UpDown.Value = Math.Round ( (double) (pageprop.vpitch / 300.0f * unitval), 2);
-			HorizontalPitch_UpDown.Value = Math.Round ( (double) (pageprop.hpitch / 300.0f * unitval), 2);
-			LeftMargin_UpDown.Value  = Math.Round ( (double) (pageprop.lmarg / 300.0f * unitval) , 2);
-			TopMargin_UpDown.Value  = Math.Round ( (double) (pageprop.tmarg / 300.0f * unitval), 2);
+			CardHeight_UpDown.Value = Math.Round (pageprop.cardh / 300.0f * unitval, 2);
+			CardWidth_UpDown.Value  = Math.Round (pageprop.cardw / 300.0f * unitval, 2);
+			VerticalPitch_UpDown.Value = Math.Round (pageprop.vpitch / 300.0f * unitval, 2);
+			HorizontalPitch_UpDown.Value = Math.Round (pageprop.hpitch / 300.0f * unitval, 2);
+			LeftMargin_UpDown.Value  = Math.Round (pageprop.lmarg / 300.0f * unitval, 2);
+			TopMargin_UpDown.Value  = Math.Round (pageprop.tmarg / 300.0f * unitval, 2);
 		} // end ChangeUnits
 
 		
@@ -206,7 +206,7 @@ namespace PrivaTra
 			PrintDialog p = new PrintDialog();
 			PrintCapabilities pc = p.PrintQueue.GetPrintCapabilities(p.PrintTicket);
 			i = PaperSize_ComboBox.SelectedIndex;
-			pageprop.paperNm = paperFormats[i].ToString();
+			pageprop.paperNm = paperFormats[i];
 			// Index i must point to the same entry in paperFormats and in the capability list.
 			// This holds only while the printer lists its sizes in the same order as in
 			// GetPaperSizes.
@@ -236,9 +236,9 @@ namespace PrivaTra
 			double tmarg = 20 ;
 			double pw , hp, ph,vp ;
 			pw = (paperW / 96.0 ) * 300.0;
-			hp =(double) pageprop.hpitch;
+			hp = pageprop.hpitch;
 			ph = (paperH / 96.0) * 300.0;
-			vp = (double) pageprop.vpitch;
+			vp = pageprop.vpitch;
 			nColumn = (int) (pw / hp);
 			nRow = (int) (ph / vp);
 			// Centres the grid on the page. A page 2550 wide with a 1050 pitch fits 2 columns,
@@ -266,17 +266,17 @@ namespace PrivaTra
 		/// </summary>
 		private float FixChng ( float data )
 		{
-			float tt = (float) 0.0;
+			float tt = 0f;
 			switch (pageprop.units)
 			{
 				case util.Units.Inches:
-					tt = data * (float) 300.0 ;
+					tt = data * 300.0f;
 					break;
 				case util.Units.Cms:
-					tt = (float)( data/ 2.54f ) * (float) 300.0 ;
+					tt = data / 2.54f * 300.0f;
 					break;
 				case util.Units.Milims:
-					tt = (float) ( data / 25.40f ) * (float) 300.0 ;
+					tt = data / 25.40f * 300.0f;
 					break;
 			}
 			
@@ -385,7 +385,7 @@ namespace PrivaTra
 		private void Predefined_ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
 			int i = 0;
-			pageprop = (util.PAGEPROP) pList[Predefined_ComboBox.SelectedIndex];
+			pageprop = pList[Predefined_ComboBox.SelectedIndex];
 			// Selecting the matching paper runs PaperSize_ComboBox_SelectionChanged, which
 			// recentres the margins from the template's pitches. If the index is unchanged, no
 			// event fires.

@@ -43,7 +43,7 @@ namespace PrivaTra
             }
             catch (Exception exc)
             {
-                System.Windows.Forms.MessageBox.Show("Error:" + (object)exc);
+                System.Windows.Forms.MessageBox.Show("Error:" + exc);
             }
             PlaceTemplatePics();
 
@@ -86,7 +86,7 @@ namespace PrivaTra
             }
             catch (Exception exc)
             {
-                System.Windows.Forms.MessageBox.Show("Error:" + (object)exc);
+                System.Windows.Forms.MessageBox.Show("Error:" + exc);
             }
             // A file that fails stops the loading; only the n previews read before it are kept. A
             // missing folder leaves the arrays null, and Resize makes them empty.
@@ -96,11 +96,11 @@ namespace PrivaTra
 
         private void PlaceTemplatePics()
         {
-            double col = 15, row = 00, rowX = 30;
+            double col = 15, row = 0, rowX = 30;
             /* Подчистим хаос */
             TmplCanvas.Children.Clear();
 
-            nPages = (int)Math.Ceiling((double)tmplImgs.Length / (double)bgOnPage);
+            nPages = (int)Math.Ceiling((double)tmplImgs.Length / bgOnPage);
 
             // The last page may be partial, so the loop leaves as soon as the index passes the
             // final template.
@@ -144,7 +144,7 @@ namespace PrivaTra
                 Prev_Page_Btn.IsEnabled = true;
             // With 13 templates the bound is 13 / 6 - 1 ≈ 1.17, so Next turns off on reaching page
             // 2, the last page.
-            if (nPage >= (float)tmplImgs.Length / (float)bgOnPage - 1)
+            if (nPage >= (float)tmplImgs.Length / bgOnPage - 1)
                 Next_Page_Btn.IsEnabled = false;
             PlaceTemplatePics();
         }

@@ -113,7 +113,7 @@ namespace PrivaTra
         {
             int div = 4;    // this defines the template size as card == 15mmx10mm and the template is 40mmx25mm
             // yes of course the real code is the ratio is 4:1 you can reasonably apply logic and reduce the card x and y by 4 to get a template
-            System.Windows.Size size = new System.Windows.Size((int)canvas.ActualWidth / div, (int)canvas.ActualHeight / div); ;
+            System.Windows.Size size = new System.Windows.Size((int)canvas.ActualWidth / div, (int)canvas.ActualHeight / div);
             canvas.Measure(size);
             canvas.Arrange(new Rect(new System.Windows.Size(((int)canvas.ActualWidth/div), ((int)canvas.ActualHeight/div))));
             canvas.UpdateLayout();

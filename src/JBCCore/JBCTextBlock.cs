@@ -177,7 +177,7 @@ namespace PrivaTra.JBCCore
             Canvas.SetZIndex(textBlock, 3);
 
             // A blank block starts black instead of the default white.
-            if(blank == true) Clr = Color.FromArgb(255, 0, 0, 0);
+            if(blank) Clr = Color.FromArgb(255, 0, 0, 0);
         }
 
         public void Clear()
@@ -227,7 +227,7 @@ namespace PrivaTra.JBCCore
             TextPosX = left;
 
             // CurTextLayout is set to 10 only while the left button is held on this block.
-            if(lmb_down == true) owner.CurTextLayout = 10;
+            if(lmb_down) owner.CurTextLayout = 10;
         }
         
         private static void PropertyChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)

@@ -87,7 +87,7 @@ namespace PrivaTra.JBCCore
             get { return (double)GetValue(TextPosYProperty); }
         }
 
-        private Canvas surface = (new Canvas());
+        private Canvas surface = new Canvas();
         private Rectangle textFrame;
         private JBCTextBlock textBlock;
         private SolidColorBrush br;
