@@ -334,11 +334,10 @@ namespace PrivaTra
                     return;
                 }
             }
-            bool blank = true;
             // The old card is cleared before a new one is built on the same canvas and image pool.
             bizCard.Clear();
             // This path passes blank as true. The New Project command passes false.
-            bizCard = new JBCCard(BCCanvas, images, blank);
+            bizCard = new JBCCard(BCCanvas, images, true);
             this.DataContext = bizCard;
         }
 
@@ -353,8 +352,7 @@ namespace PrivaTra
             dialog.Filter = "JBC Project (.jbc)|*.jbc";
             if (dialog.ShowDialog() == true)
             {
-                string fileName = dialog.FileName;
-                bizCard.Save(fileName);
+                bizCard.Save(dialog.FileName);
                 return true;
             }
             return false;
@@ -726,9 +724,8 @@ namespace PrivaTra
             dialog.Filter = "JBC Project (.jbc)|*.jbc";
             if (dialog.ShowDialog() == true)
             {
-                string fileName = dialog.FileName;
                 // The project loads into the existing card, so DataContext does not change.
-                bizCard.Load(fileName);
+                bizCard.Load(dialog.FileName);
             }
         }
 

@@ -202,10 +202,7 @@ namespace PrivaTra
             {
                 // The chosen template is the preview's path with the .jbp extension swapped for
                 // .jbt.
-                string cFile = this.fNames[this.selTempl];
-                cFile = cFile.Replace(".jbp", ".jbt");
-            
-                info.tmplName = cFile;
+                info.tmplName = this.fNames[this.selTempl].Replace(".jbp", ".jbt");
             }
             // Any empty box asks first. Yes keeps the dialog open with info already updated, and
             // No confirms anyway.

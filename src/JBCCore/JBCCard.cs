@@ -720,9 +720,8 @@ namespace PrivaTra.JBCCore
             bg.Luminance = luminanceCustom;
             bg.ToRGB();
             // angle stuff
-            int ii = angle;
             // Angle codes other than 0 to 3 leave Bg.Angle unchanged.
-            switch (ii)
+            switch (angle)
             {
                 case 0:
                     Bg.Angle = 180;
@@ -741,10 +740,9 @@ namespace PrivaTra.JBCCore
             Bg.Clr = Color.FromRgb(bg.Red, bg.Green, bg.Blue);
 
             // bg image bkg
-            char[] _img = new char[20];
             // The name is a fixed 20-character field padded with NULs. CurBg is the 1-based image
             // index, and a name that matches nothing leaves CurBg unchanged.
-            _img = reader.ReadChars(20);
+            char[] _img = reader.ReadChars(20);
             string img = new string(_img);
             img = img.Replace("\0", string.Empty);
             for (int j = 0; j != images.bgImages.Count; j++)

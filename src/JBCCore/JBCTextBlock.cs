@@ -262,12 +262,11 @@ namespace PrivaTra.JBCCore
             else r.textBlock.FontWeight = FontWeights.Regular;
 
             // Update card notification.
-            JBCCard own = r.owner;
             // owner.frame is indexed by Id, so Id must already be a valid frame index whenever
             // font, size, style or text change, including during Load.
-            own.frame[r.Id].ActualSz = r.ActualSz;
+            r.owner.frame[r.Id].ActualSz = r.ActualSz;
             r.drawSurface.InvalidateVisual();
-            own.ArrangeText();
+            r.owner.ArrangeText();
         }
 
         /// <summary>
