@@ -430,9 +430,9 @@ namespace PrivaTra
         /// </summary>
         private void Choose_Layout_Ribbon_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            string[] texts = new string[5];
-            string[] storedTexts = new string[5];
-            for (int index = 0; index != 5; index++)
+            string[] texts = new string[JBCCard.N_FIELDS];
+            string[] storedTexts = new string[JBCCard.N_FIELDS];
+            for (int index = 0; index != JBCCard.N_FIELDS; index++)
             {
                 texts[index] = bizCard.text[index].Text;
                 storedTexts[index] = bizCard.text[index].StoredText;

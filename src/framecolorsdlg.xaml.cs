@@ -12,7 +12,7 @@ namespace PrivaTra
 	{
 		PrivaTra.JBCCore.JBCFrame cur;
 		MainWindow wnd = Application.Current.MainWindow as MainWindow;
-		Color[] prevColors = new Color[5];
+		Color[] prevColors = new Color[JBCCore.JBCCard.N_FIELDS];
 		/// <summary>
 		/// Suppresses the preview handler while the constructor sets the canvas colour, so frames
 		/// aren't recoloured before their previous state is saved.
@@ -28,7 +28,7 @@ namespace PrivaTra
 			this.DataContext = wnd.DataContext;
 			cur = wnd.bizCard.CurFrame;
 			_colorCanvasFrame.SelectedColor = cur.Clr;
-			for (int i = 0; i != 5; i++)
+			for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 			{
 				wnd.bizCard.SelectTextFrame(i);
 				prevColors[i] = wnd.bizCard.CurFrame.Clr;
@@ -50,7 +50,7 @@ namespace PrivaTra
 		private void _colorCanvasFrame_SelectedColorChanged(object sender, RoutedPropertyChangedEventArgs<Color> e)
 		{
 			if (load) return;
-			for (int i = 0; i != 5; i++)
+			for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 			{
 				wnd.bizCard.SelectTextFrame(i);
 				wnd.bizCard.CurFrame.Clr = _colorCanvasFrame.SelectedColor;
@@ -90,7 +90,7 @@ namespace PrivaTra
 			// Cancel sets DialogResult to false; each frame's saved state is then restored,
 			// undoing the live preview.
 			if (this.DialogResult == false)
-				for (int i = 0; i != 5; i++)
+				for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 				{
 					wnd.bizCard.SelectTextFrame(i);
 					wnd.bizCard.CurFrame.RestoreState();

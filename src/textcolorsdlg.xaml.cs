@@ -11,7 +11,7 @@ namespace PrivaTra
 	{
 		PrivaTra.JBCCore.JBCTextBlock cur;
 		MainWindow wnd = Application.Current.MainWindow as MainWindow;
-		Color[] prevColors = new Color[5];
+		Color[] prevColors = new Color[JBCCore.JBCCard.N_FIELDS];
 		/// <summary>
 		/// Suppresses the preview handler while the constructor sets the canvas colour.
 		/// </summary>
@@ -23,7 +23,7 @@ namespace PrivaTra
 			this.DataContext = wnd.DataContext;
 			cur = wnd.bizCard.CurTextBlock;
 			_colorCanvasText.SelectedColor = cur.Clr;
-			for (int i = 0; i != 5; i++)
+			for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 			{
 				wnd.bizCard.SelectTextBlock(i);
 				prevColors[i] = wnd.bizCard.CurTextBlock.Clr;
@@ -40,7 +40,7 @@ namespace PrivaTra
 		private void _colorCanvasText_SelectedColorChanged(object sender, RoutedPropertyChangedEventArgs<Color> e)
 		{
 			if (load) return;
-			for (int i = 0; i != 5; i++)
+			for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 			{
 				wnd.bizCard.SelectTextBlock(i);
 				wnd.bizCard.CurTextBlock.Clr = _colorCanvasText.SelectedColor;
@@ -64,7 +64,7 @@ namespace PrivaTra
 		{
 			// Cancel puts every text back as it was on opening.
 			if (this.DialogResult == false)
-				for (int i = 0; i != 5; i++)
+				for (int i = 0; i != JBCCore.JBCCard.N_FIELDS; i++)
 				{
 					wnd.bizCard.SelectTextBlock(i);
 					wnd.bizCard.CurTextBlock.RestoreState();

@@ -16,9 +16,9 @@ namespace PrivaTra
         /// <summary>
         /// The arrays and every loop assume exactly five text blocks on the card.
         /// </summary>
-        private JBCTextBlock.Params[] par = new JBCTextBlock.Params[5];
+        private JBCTextBlock.Params[] par = new JBCTextBlock.Params[JBCCard.N_FIELDS];
         private JBCTextBlock cur;
-        private JBCTextBlock.Params[] prevPar = new JBCTextBlock.Params[5];
+        private JBCTextBlock.Params[] prevPar = new JBCTextBlock.Params[JBCCard.N_FIELDS];
 
         /// <summary>
         /// While true, the change handlers return early. This stops the constructor's initial
@@ -32,7 +32,7 @@ namespace PrivaTra
             // here and put back after the loop.
             cur = wnd.bizCard.CurTextBlock;
             // save the current state of the text
-            for (int i = 0; i != 5 ; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 // SaveState lets Window_Closed call RestoreState on every block when the dialog is
@@ -78,7 +78,7 @@ namespace PrivaTra
         {
             if (load)
                 return;
-            for (int i = 0; i != 5; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 // Each handler applies the choice to all five blocks at once as a live preview,
@@ -97,7 +97,7 @@ namespace PrivaTra
             // ignored.
             if (Sz_ComboBox.SelectedItem == null)
                 return;
-            for (int i = 0; i != 5; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 par[i].FntSz = wnd.bizCard.CurTextBlock.FntSz = (int)(Sz_ComboBox.SelectedItem);
@@ -110,7 +110,7 @@ namespace PrivaTra
                 return;
             if (listFonts.SelectedValue == null)
                 return;
-            for (int i = 0; i != 5; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 par[i].FntName = wnd.bizCard.CurTextBlock.FntName =  listFonts.SelectedValue.ToString();
@@ -122,7 +122,7 @@ namespace PrivaTra
 
             if (load)
                 return;
-            for (int i = 0; i != 5; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 par[i].Clr = wnd.bizCard.CurTextBlock.Clr = Color_ColorPicker.SelectedColor;
@@ -133,7 +133,7 @@ namespace PrivaTra
         {
             if (load)
                 return;
-            for (int i = 0; i != 5; i++)
+            for (int i = 0; i != JBCCard.N_FIELDS; i++)
             {
                 wnd.bizCard.SelectTextBlock(i);
                 // The slider value is a double from 0 to 360, and the cast truncates it, so 45.7
@@ -165,7 +165,7 @@ namespace PrivaTra
             if (DialogResult == false )
             {
                 // restore the values saved before load.
-                for (int i = 0; i != 5; i++)
+                for (int i = 0; i != JBCCard.N_FIELDS; i++)
                 {
                     wnd.bizCard.SelectTextBlock(i);
                     wnd.bizCard.CurTextBlock.RestoreState();

@@ -9,8 +9,8 @@ namespace PrivaTra.JBCCore
 		private int _LayoutNumber;
 		private int _PrevLayoutNumber;
 		private JBCCard _UiElement;
-		private string[] _Values = new string[ 5 ];
-		private string[] _PrevValues = new string[ 5 ];
+		private string[] _Values = new string[ JBCCard.N_FIELDS ];
+		private string[] _PrevValues = new string[ JBCCard.N_FIELDS ];
 
 		public ChangeLayoutCommand( int number, int prevNumber, string[] values, string[] prevValues, JBCCard uiElement )
 		{
@@ -20,7 +20,7 @@ namespace PrivaTra.JBCCore
 
 			// Copies the first five entries, so both arrays need at least five; later edits to the
 			// caller's arrays leave undo unchanged.
-			for ( int c = 0 ; c != 5 ; c++ )
+			for ( int c = 0 ; c != JBCCard.N_FIELDS ; c++ )
 			{
 				_Values[ c ] = values[ c ];
 				_PrevValues[ c ] = prevValues[ c ];
@@ -33,7 +33,7 @@ namespace PrivaTra.JBCCore
 			_UiElement.CurTextLayout = _LayoutNumber;
 
 			// The card's text must hold at least five blocks.
-			for ( int c = 0 ; c != 5 ; c++ )
+			for ( int c = 0 ; c != JBCCard.N_FIELDS ; c++ )
 			{
 				_UiElement.text[ c ].Text = _Values[ c ];
 			}
@@ -44,7 +44,7 @@ namespace PrivaTra.JBCCore
 		{
 			_UiElement.CurTextLayout = _PrevLayoutNumber;
 
-			for ( int c = 0 ; c != 5 ; c++ )
+			for ( int c = 0 ; c != JBCCard.N_FIELDS ; c++ )
 			{
 				_UiElement.text[ c ].Text = _PrevValues[ c ];
 			}

@@ -257,7 +257,7 @@ namespace PrivaTra.JBCCore
         /// <summary>
         /// Sized for the card's five text blocks. The loops below always run over indices 0 to 4.
         /// </summary>
-        private Color[] _PrevValues = new Color[5];
+        private Color[] _PrevValues = new Color[JBCCard.N_FIELDS];
         private JBCTextBlock cur;
 
         public ChangeTextColorDlgCommand(Color value, Color[] prevValues, JBCCard uiElement)
@@ -265,7 +265,7 @@ namespace PrivaTra.JBCCore
             _Value = value; _UiElement = uiElement;
             // The previous colours are copied into this command's own array, so later edits to the
             // caller's array do not alter undo. prevValues needs at least five entries.
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
                 _PrevValues[i] = prevValues[i];
         }
 
@@ -276,7 +276,7 @@ namespace PrivaTra.JBCCore
             cur = _UiElement.CurTextBlock;
             // All five text blocks get the one chosen colour. Undo gives each block back its own
             // earlier colour.
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextBlock(i);
                 _UiElement.CurTextBlock.Clr = _Value;
@@ -287,7 +287,7 @@ namespace PrivaTra.JBCCore
         public void UnExecute()
         {
             cur = _UiElement.CurTextBlock;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextBlock(i);
                 _UiElement.CurTextBlock.Clr = _PrevValues[i];
@@ -305,13 +305,13 @@ namespace PrivaTra.JBCCore
         /// One previous colour per frame, copied like the text colours so the caller's array can
         /// change afterwards.
         /// </summary>
-        private Color[] _PrevValues = new Color[5];
+        private Color[] _PrevValues = new Color[JBCCard.N_FIELDS];
         private JBCFrame cur;
 
         public ChangeFrameColorDlgCommand(Color value, Color[] prevValues, JBCCard uiElement)
         {
             _Value = value; _UiElement = uiElement;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
                 _PrevValues[i] = prevValues[i];
         }
 
@@ -320,7 +320,7 @@ namespace PrivaTra.JBCCore
             // SelectTextFrame changes CurFrame, so the current frame is saved and restored around
             // the loop.
             cur = _UiElement.CurFrame;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextFrame(i);
                 _UiElement.CurFrame.Clr = _Value;
@@ -331,7 +331,7 @@ namespace PrivaTra.JBCCore
         public void UnExecute()
         {
             cur = _UiElement.CurFrame;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextFrame(i);
                 _UiElement.CurFrame.Clr = _PrevValues[i];
@@ -386,8 +386,8 @@ namespace PrivaTra.JBCCore
     internal class ChangeTextOptionsDlgCommand : ICommand
     {
         private JBCCard _UiElement;
-        private JBCTextBlock.Params[] _Value = new JBCTextBlock.Params[5];
-        private JBCTextBlock.Params[] _PrevValues = new JBCTextBlock.Params[5];
+        private JBCTextBlock.Params[] _Value = new JBCTextBlock.Params[JBCCard.N_FIELDS];
+        private JBCTextBlock.Params[] _PrevValues = new JBCTextBlock.Params[JBCCard.N_FIELDS];
         private JBCTextBlock cur;
 
         public ChangeTextOptionsDlgCommand(JBCTextBlock.Params[] value, JBCTextBlock.Params[] prevValues, JBCCard uiElement)
@@ -396,7 +396,7 @@ namespace PrivaTra.JBCCore
             // by slot. Changes the caller later makes to the value array's slots also change what
             // Execute applies.
             _Value = value; _UiElement = uiElement;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
                 _PrevValues[i] = prevValues[i];
         }
 
@@ -405,7 +405,7 @@ namespace PrivaTra.JBCCore
             cur = _UiElement.CurTextBlock;
             // Each block gets its own entry from the array. Font name, size, style, colour and
             // angle are set, and the selection is restored afterwards.
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextBlock(i);
                 _UiElement.CurTextBlock.FntName = _Value[i].FntName;
@@ -420,7 +420,7 @@ namespace PrivaTra.JBCCore
         public void UnExecute()
         {
             cur = _UiElement.CurTextBlock;
-            for (int i = 0; i != 5; ++i)
+            for (int i = 0; i != JBCCard.N_FIELDS; ++i)
             {
                 _UiElement.SelectTextBlock(i);
                 _UiElement.CurTextBlock.FntName = _PrevValues[i].FntName;

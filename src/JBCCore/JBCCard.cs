@@ -267,7 +267,7 @@ namespace PrivaTra.JBCCore
                     text[4].TextPosX = width - (text[4].ActualSz.Width + 50f); text[4].TextPosY = height - (text[4].ActualSz.Height + 50f);
                     break;
                 case 1:
-                    for (int i = 0; i != 5; i++)
+                    for (int i = 0; i != N_FIELDS; i++)
                         text[i].TextAlignment = TextAlignment.Left;
                     text[0].TextPosX = 50f; text[0].TextPosY = 50f;
                     text[1].TextPosX = 50f; text[1].TextPosY = 140f;
@@ -295,14 +295,14 @@ namespace PrivaTra.JBCCore
                     text[4].TextPosX = width - (text[4].ActualSz.Width + 50f); text[4].TextPosY = height - (text[4].ActualSz.Height + 50f);
                     break;
                 case 4:
-                    for (int i = 0; i != 5; i++)
+                    for (int i = 0; i != N_FIELDS; i++)
                         text[i].TextAlignment = TextAlignment.Right;
                     text[0].TextPosX = width - (text[0].ActualSz.Width + 50f); text[0].TextPosY = 50f;
                     text[1].TextPosX = width - (text[1].ActualSz.Width + 50f); text[1].TextPosY = 140f;
                     text[2].TextPosX = width - (text[2].ActualSz.Width + 50f); text[2].TextPosY = height - (text[2].ActualSz.Height + 50f);
                     break;
                 case 5:
-                    for (int i = 0; i != 5; i++)
+                    for (int i = 0; i != N_FIELDS; i++)
                         text[i].TextAlignment = TextAlignment.Center;
                     text[0].TextPosX = (width - text[0].ActualSz.Width) / 2f; text[0].TextPosY = 50f;
                     text[1].TextPosX = (width - text[1].ActualSz.Width) / 2f; text[1].TextPosY = 140f;
@@ -319,7 +319,7 @@ namespace PrivaTra.JBCCore
                     text[4].TextPosX = width - (text[4].ActualSz.Width + 50f); text[4].TextPosY = height - (text[4].ActualSz.Height + 50f);
                     break;
                 case 7:
-                    for (int i = 0; i != 5; i++)
+                    for (int i = 0; i != N_FIELDS; i++)
                         text[i].TextAlignment = TextAlignment.Center;
                     text[0].TextPosX = (width - text[0].ActualSz.Width) / 2f; text[0].TextPosY = 50f;
                     text[1].TextPosX = (width - text[1].ActualSz.Width) / 2f; text[1].TextPosY = 110f;
@@ -328,7 +328,7 @@ namespace PrivaTra.JBCCore
                     break;
                 case 8:
                     text[0].Angle = -90f;
-                    for (int i = 1; i != 5; i++)
+                    for (int i = 1; i != N_FIELDS; i++)
                         text[i].TextAlignment = TextAlignment.Right;
                     // Only layout 8 rotates a field. With w = 400 this gives X = -100, and Y is
                     // half the height.
