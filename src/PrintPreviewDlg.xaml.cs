@@ -41,8 +41,8 @@ namespace PrivaTra
 			ch = Page_Prv_Canvas.ActualHeight;
 			// Scales 300-per-inch lengths to preview pixels; 210 pixels across a 2550-wide page
 			// gives about 0.082.
-			scw = cw / ((paperW / 96.0) * 300.0);
-			sch = ch / ((paperH / 96.0) * 300.0);
+			scw = cw / ((paperW / 96.0) * util.CARD_DPI);
+			sch = ch / ((paperH / 96.0) * util.CARD_DPI);
 			left = pageprop.lmarg * scw;
 			top = pageprop.tmarg * sch;
 			CountRowsAndColumnsNumber();
@@ -171,12 +171,12 @@ namespace PrivaTra
 		/// </summary>
 		private void ChangeUnits ( float unitval )
 		{
-			CardHeight_UpDown.Value = Math.Round (pageprop.cardh / 300.0f * unitval, 2);
-			CardWidth_UpDown.Value  = Math.Round (pageprop.cardw / 300.0f * unitval, 2);
-			VerticalPitch_UpDown.Value = Math.Round (pageprop.vpitch / 300.0f * unitval, 2);
-			HorizontalPitch_UpDown.Value = Math.Round (pageprop.hpitch / 300.0f * unitval, 2);
-			LeftMargin_UpDown.Value  = Math.Round (pageprop.lmarg / 300.0f * unitval, 2);
-			TopMargin_UpDown.Value  = Math.Round (pageprop.tmarg / 300.0f * unitval, 2);
+			CardHeight_UpDown.Value = Math.Round (pageprop.cardh / util.CARD_DPI * unitval, 2);
+			CardWidth_UpDown.Value  = Math.Round (pageprop.cardw / util.CARD_DPI * unitval, 2);
+			VerticalPitch_UpDown.Value = Math.Round (pageprop.vpitch / util.CARD_DPI * unitval, 2);
+			HorizontalPitch_UpDown.Value = Math.Round (pageprop.hpitch / util.CARD_DPI * unitval, 2);
+			LeftMargin_UpDown.Value  = Math.Round (pageprop.lmarg / util.CARD_DPI * unitval, 2);
+			TopMargin_UpDown.Value  = Math.Round (pageprop.tmarg / util.CARD_DPI * unitval, 2);
 		} // end ChangeUnits
 
 		
@@ -196,7 +196,7 @@ namespace PrivaTra
 		private void Mm_Radio_Checked(object sender, RoutedEventArgs e)
 		{
 			pageprop.units = util.Units.Milims;
-			ChangeUnits (25.4f );
+			ChangeUnits (util.MM_IN_INCH );
 		}
 
 		// SELECTIONS
@@ -222,8 +222,8 @@ namespace PrivaTra
 			// Paper sizes come in 1/96 inch, while pageprop keeps lengths at 300 per inch.
 			// Dividing by 96 and multiplying by 300 converts between them, so a Letter width of
 			// 816 becomes 2550.
-			ph = (paperH / 96.0 ) * 300.0;
-			pw = (paperW / 96.0 ) * 300.0;
+			ph = (paperH / 96.0 ) * util.CARD_DPI;
+			pw = (paperW / 96.0 ) * util.CARD_DPI;
 			// Counts the whole pitches that fit across the page, margins not included. The cast
 			// drops any partial cell.
 			nColumn = (int)(pw / pageprop.hpitch);
@@ -235,9 +235,9 @@ namespace PrivaTra
 			double lmarg = 20;
 			double tmarg = 20 ;
 			double pw , hp, ph,vp ;
-			pw = (paperW / 96.0 ) * 300.0;
+			pw = (paperW / 96.0 ) * util.CARD_DPI;
 			hp = pageprop.hpitch;
-			ph = (paperH / 96.0) * 300.0;
+			ph = (paperH / 96.0) * util.CARD_DPI;
 			vp = pageprop.vpitch;
 			nColumn = (int) (pw / hp);
 			nRow = (int) (ph / vp);
@@ -256,7 +256,7 @@ namespace PrivaTra
 					ChangeUnits(2.54f);
 					break;
 				case util.Units.Milims:
-					ChangeUnits(25.4f);
+					ChangeUnits(util.MM_IN_INCH);
 					break;
 			}
 		} // end FillUpDownBoxes
@@ -270,13 +270,13 @@ namespace PrivaTra
 			switch (pageprop.units)
 			{
 				case util.Units.Inches:
-					tt = data * 300.0f;
+					tt = data * util.CARD_DPI;
 					break;
 				case util.Units.Cms:
-					tt = data / 2.54f * 300.0f;
+					tt = data / 2.54f * util.CARD_DPI;
 					break;
 				case util.Units.Milims:
-					tt = data / 25.40f * 300.0f;
+					tt = data / util.MM_IN_INCH * util.CARD_DPI;
 					break;
 			}
 			
@@ -361,12 +361,12 @@ namespace PrivaTra
 					double vp1 = VerticalPitch_UpDown.Value.GetValueOrDefault() *96.0 /2.54f;
 					break;
 				case util.Units.Milims:
-					double lmarg2 =LeftMargin_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f ;
-					double tmarg2 =TopMargin_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f;
-					w = CardWidth_UpDown.Value.GetValueOrDefault() * 96.0 / 25.4f;
-					h = CardHeight_UpDown.Value.GetValueOrDefault()  * 96.0 / 25.4f;
-					double hp2 = HorizontalPitch_UpDown.Value.GetValueOrDefault() * 96.0 /25.4f ;
-					double vp2 = VerticalPitch_UpDown.Value.GetValueOrDefault() * 96.0/25.4f;
+					double lmarg2 =LeftMargin_UpDown.Value.GetValueOrDefault() * 96.0 / util.MM_IN_INCH ;
+					double tmarg2 =TopMargin_UpDown.Value.GetValueOrDefault() * 96.0 / util.MM_IN_INCH;
+					w = CardWidth_UpDown.Value.GetValueOrDefault() * 96.0 / util.MM_IN_INCH;
+					h = CardHeight_UpDown.Value.GetValueOrDefault()  * 96.0 / util.MM_IN_INCH;
+					double hp2 = HorizontalPitch_UpDown.Value.GetValueOrDefault() * 96.0 /util.MM_IN_INCH ;
+					double vp2 = VerticalPitch_UpDown.Value.GetValueOrDefault() * 96.0/util.MM_IN_INCH;
 					break;
 			}
 			

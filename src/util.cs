@@ -277,7 +277,7 @@ namespace PrivaTra
                 lmarg = 225f;
                 tmarg = 150f;
 
-                units = 0;
+                units = Units.Inches;
                 paper = 0;
                 templNm = "";
                 paperNm = "";
