@@ -264,7 +264,7 @@ namespace PrivaTra
 		/// Turns a box value in the current unit back into 300 per inch, the inverse of
 		/// ChangeUnits, so 5.08 cm gives 600.
 		/// </summary>
-		private float FixChng ( float data )
+		private float ToPageUnits ( float data )
 		{
 			float tt = 0f;
 			switch (pageprop.units)
@@ -281,47 +281,47 @@ namespace PrivaTra
 			}
 			
 			return tt;
-		} // FixChng
+		} // ToPageUnits
 
 		private void LeftMargin_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( LeftMargin_UpDown.Value != null )
-				pageprop.lmarg =  FixChng( (float) LeftMargin_UpDown.Value.Value );
+				pageprop.lmarg =  ToPageUnits( (float) LeftMargin_UpDown.Value.Value );
 			PopulatePagePreview();
 		} // end LeftMargin_UpDown_ValueChanged
 
 		private void TopMargin_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( TopMargin_UpDown.Value != null )
-				pageprop.tmarg = FixChng ( (float) TopMargin_UpDown.Value.Value );
+				pageprop.tmarg = ToPageUnits ( (float) TopMargin_UpDown.Value.Value );
 			PopulatePagePreview();
 		}
 
 		private void CardWidth_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( CardWidth_UpDown.Value != null )
-				pageprop.cardw =  FixChng ((float) CardWidth_UpDown.Value.Value );
+				pageprop.cardw =  ToPageUnits ((float) CardWidth_UpDown.Value.Value );
 			PopulatePagePreview();
 		}
 
 		private void CardHeight_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( CardHeight_UpDown.Value != null )
-				pageprop.cardh =  FixChng((float) CardHeight_UpDown.Value.Value );
+				pageprop.cardh =  ToPageUnits((float) CardHeight_UpDown.Value.Value );
 			PopulatePagePreview();
 		}
 
 		private void HorizontalPitch_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( HorizontalPitch_UpDown.Value != null )
-				pageprop.hpitch =  FixChng( (float) HorizontalPitch_UpDown.Value.Value );
+				pageprop.hpitch =  ToPageUnits( (float) HorizontalPitch_UpDown.Value.Value );
 			PopulatePagePreview();
 		}
 
 		private void VerticalPitch_UpDown_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
 			if ( VerticalPitch_UpDown.Value != null )
-				pageprop.vpitch =  FixChng((float)  VerticalPitch_UpDown.Value.Value );
+				pageprop.vpitch =  ToPageUnits((float)  VerticalPitch_UpDown.Value.Value );
 			PopulatePagePreview();
 		}
 

@@ -61,11 +61,11 @@ namespace PrivaTra
         // fill font size lists
         private void PopulateFontSzList()
         {
-            List<int> Szsl = new List<int>();
+            List<int> sizes = new List<int>();
             // The sizes run from 4 to 191 inclusive.
             for (int i = 4; i != 192; i++)
-                Szsl.Add(i);
-            Sz_ComboBox.ItemsSource = Szsl;
+                sizes.Add(i);
+            Sz_ComboBox.ItemsSource = sizes;
         }
 
         // fill the style list box
