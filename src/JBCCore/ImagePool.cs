@@ -40,11 +40,6 @@ namespace PrivaTra.JBCCore
         }
         #endregion
 
-        static ImagePool()
-        {
-
-        }
-
         public class BgImage
         {
             internal Image smImage;
